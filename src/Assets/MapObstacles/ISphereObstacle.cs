@@ -1,0 +1,7 @@
+namespace Superstition.Core
+{
+    public interface ISphereObstacle
+    {
+        float SphereSize { get; }
+    }
+}

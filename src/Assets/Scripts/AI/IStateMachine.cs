@@ -1,0 +1,9 @@
+namespace Superstition.AI
+{
+    public interface IStateMachine
+    {
+        void Update();
+
+        bool HandleMessage(Message message);
+    }
+}

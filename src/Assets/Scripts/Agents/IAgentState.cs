@@ -1,0 +1,7 @@
+namespace Superstition.Agents
+{
+    public interface IAgentState
+    {
+        bool IsInRain { get; set; }
+    }
+}

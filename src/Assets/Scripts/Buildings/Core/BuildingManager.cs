@@ -1,0 +1,8 @@
+using Superstition.Core;
+
+namespace Superstition.Buildings
+{
+    public class BuildingManager : BaseTypeManager<BaseBuilding, BuildingManager>
+    {
+    } 
+}

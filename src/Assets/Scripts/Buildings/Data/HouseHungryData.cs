@@ -1,0 +1,7 @@
+namespace Superstition.Buildings.Data
+{
+    public class HouseHungryData
+    {
+        public int? Handler;
+    }
+}

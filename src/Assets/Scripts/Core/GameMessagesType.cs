@@ -1,0 +1,14 @@
+namespace Superstition.Core
+{
+    public enum GameMessagesType : byte
+    {
+        DayPassed,
+        WeekPassed,
+        HouseHungry,
+        PersonCannotFetchFood,
+        PersonCannotFetchWood,
+        HouseCold,
+        HouseIsOnFire,
+        WeekEventEnded,
+    }
+}

@@ -1,0 +1,11 @@
+namespace Superstition.Processors.Interfaces
+{
+    public interface IProcessor
+    {
+        bool ShouldProcess();
+
+        void Setup();
+
+        void Process();
+    }
+}

@@ -1,0 +1,7 @@
+namespace Superstition.Scripts.Sounds
+{
+    public class AudioManager
+    {
+        
+    }
+}

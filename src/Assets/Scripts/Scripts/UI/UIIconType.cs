@@ -1,0 +1,11 @@
+namespace Superstition.Scripts.UI
+{
+    public enum UIIconType
+    {
+        Food,
+        Lightning,
+        Rain,
+        Heal,
+        Beer,
+    }
+}

@@ -1,0 +1,53 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Superstition.Scripts.UI
+{
+    public class VillagerUI : MonoBehaviour
+    {
+        [SerializeField]
+        private Image _sadImage;
+
+        [SerializeField]
+        private Image _sickImage;
+
+        [SerializeField]
+        private Image _hungryImage;
+
+        [SerializeField]
+        private Image _happyImage;
+
+        [SerializeField]
+        private Image _faithBar;
+
+        public void SetSad(bool isSad)
+        {
+            SetImageState(_sadImage, isSad);
+        }
+
+        public void SetSick(bool isSad)
+        {
+            SetImageState(_sickImage, isSad);
+        }
+        
+        public void SetHungry(bool isSad)
+        {
+            SetImageState(_hungryImage, isSad);
+        }
+        
+        public void SetHappy(bool isSad)
+        {
+            SetImageState(_happyImage, isSad);
+        }
+
+        private void SetImageState(Image image, bool isOn)
+        {
+            image.enabled = isOn;
+        }
+
+        public void SetFaith(float faith)
+        {
+            _faithBar.fillAmount = faith;
+        }
+    }
+}

@@ -1,0 +1,5 @@
+using Superstition.Core;
+
+namespace Superstition.GameResources {
+  public class GameResourceManager : BaseTypeManager<BaseResource, GameResourceManager> {}
+}
