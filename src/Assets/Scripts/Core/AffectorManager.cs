@@ -47,7 +47,7 @@ namespace Superstition.Core
 
             switch (prefab.AffectorType)
             {
-                case AffectorType.House:
+                case AffectorType.Fire:
                     var houses = Buildings.BuildingManager.Instance.GetInstances<Buildings.HouseBuilding>();
                     var aliveHouses = houses.FindAll(building => !building.IsOnFire);
                     if (aliveHouses.Count > 0)

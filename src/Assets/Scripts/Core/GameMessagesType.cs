@@ -10,5 +10,7 @@ namespace Superstition.Core
         HouseCold,
         HouseIsOnFire,
         WeekEventEnded,
+        FoodReplenished,
+        WoodReplenished,
     }
 }

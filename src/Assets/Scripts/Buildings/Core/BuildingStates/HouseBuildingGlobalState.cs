@@ -57,7 +57,7 @@ namespace Superstition.Buildings.BuildingStates
 
             if (owner.IsOnFire)
             {
-                MessageDispatcher.Instance.BroadcastMessage(owner, (byte)GameMessagesType.OwnerOnFire);
+                MessageDispatcher.Instance.BroadcastMessage(owner, (byte)GameMessagesType.HouseIsOnFire);
             }
         }
 
