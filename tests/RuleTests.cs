@@ -4,7 +4,9 @@ using System.Linq;
 using Superstition.AI;
 using Superstition.Buildings;
 using Superstition.Core;
+using Superstition.Example;
 using Superstition.GameResources;
+using Superstition.Processors;
 using UnityEngine;
 using Xunit;
 
@@ -99,8 +101,31 @@ namespace Superstition.Tests
         }
 
         [Fact]
-        public void ReducingStatsFloorsAtZero()
+        public void FaithRisesByOneForTheUntroubledFallsByOneForEachTroubleAndStaysWithinBounds()
         {
+            var village = Village.Load();
+            var people = village.Villagers.ToArray();
+            var troubles = new[] { new[] { false, false, false }, new[] { true, true, true }, new[] { true, false, false }, new[] { false, false, false } };
+            var faiths = new[] { 5f, 5f, 0.5f, 10f };
+            for (var i = 0; i < people.Length; i++)
+            {
+                people[i].Faith = faiths[i];
+                people[i].IsSick = troubles[i][0];
+                people[i].IsHungry = troubles[i][1];
+                people[i].IsSad = troubles[i][2];
+            }
+            GameManager.Instance.GetProcessor<StatsProcessor>().ProcessDayStats();
+
+            Assert.Equal(new[] { 6f, 2f, 0f, 10f }, people.Select(person => person.Faith));
+        }
+
+        [Fact]
+        public void ReducingStatsAndManaFloorsAtZero()
+        {
+            Village.Load();
+            ManaManager.Instance.ReduceMana(100);
+            Assert.Equal(0, ManaManager.Instance.CurrentMana);
+
             var stats = new BuildingStatData();
             stats.AddFood(1f);
             stats.AddWood(1f);
