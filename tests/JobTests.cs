@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using Superstition.AI;
 using Superstition.Core;
 using Superstition.Population;
 using Superstition.Example;
@@ -41,6 +42,7 @@ namespace Superstition.Tests
                     && (person.transform.position - house.transform.position).magnitude <= 3f));
             }
             Assert.All(village.Houses[0].BuildingPeople, person => Assert.IsType<IdleState>(person.StateMachine.CurrentState));
+            Assert.Equal(UnityEngine.Object.FindObjectsOfType<AIAgent>().Length, AgentManager.Instance.Agents.Count);
         }
 
         [Fact]

@@ -7,7 +7,7 @@ namespace Superstition.AI
         protected IStateMachine _stateMachine;
         private static int _globalAgentId = 0;
 
-        public AIAgent()
+        protected void Awake()
         {
             Id = _globalAgentId;
             _globalAgentId++;
