@@ -108,6 +108,14 @@ namespace Superstition.Tests
             Until(village, () => village.Houses.Any(house => house.IsOnFire), 1f);
             Until(village, () => cycle.TotalWeeks == 2, 35f);
             Assert.Equal(4, cycle.TotalDays);
+
+            // Two villagers far afield miss this gathering; the next one still ends when half have arrived.
+            var far = village.Houses[1].BuildingPeople;
+            far.ForEach(person => person.transform.position = new Vector3(60f, 0f, 0f));
+            Until(village, () => !cycle.WeekEvent, 4f);
+            Until(village, () => cycle.TotalWeeks == 3, 35f);
+            far.ForEach(person => person.transform.position = new Vector3(60f, 0f, 0f));
+            Until(village, () => !cycle.WeekEvent, 4f);
         }
 
         [Fact]

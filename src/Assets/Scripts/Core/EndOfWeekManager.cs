@@ -24,6 +24,7 @@ namespace Superstition.Core
         {
             Debug.Log("WEEK EVENT STARTED");
             var people = FindObjectsOfType<PlainPerson>();
+            _people.Clear();
             _people.AddRange(people);
             _amountToStart = (int) (_people.Count*0.5f);
         }
