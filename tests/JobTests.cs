@@ -210,7 +210,13 @@ namespace Superstition.Tests
         {
             var village = Village.Load();
 
-            Assert.All(village.Villagers, person => Assert.Equal(MathF.Sin(10f * MathF.PI / 180f), person.transform.rotation.x, 2));
+            foreach (var person in village.Villagers)
+            {
+                var look = village.Camera.transform.position - person.transform.position;
+                var facing = Quaternion.Euler(20f, (MathF.Atan2(look.x, look.z) * 180f / MathF.PI + 360f) % 360f, 0f);
+                Assert.Equal(facing.x, person.transform.rotation.x, 2);
+                Assert.Equal(facing.y, person.transform.rotation.y, 2);
+            }
         }
 
         [Fact]

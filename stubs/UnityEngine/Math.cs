@@ -121,6 +121,23 @@ namespace UnityEngine
             return AngleAxis(y, 0f, 1f, 0f) * AngleAxis(x, 1f, 0f, 0f) * AngleAxis(z, 0f, 0f, 1f);
         }
 
+        // The angles that Euler takes, each in [0, 360).
+        public Vector3 eulerAngles
+        {
+            get
+            {
+                var pitch = MathF.Asin(Mathf.Clamp(-2f * (y * z - w * x), -1f, 1f));
+                var yaw = MathF.Atan2(2f * (x * z + w * y), 1f - 2f * (x * x + y * y));
+                var roll = MathF.Atan2(2f * (x * y + w * z), 1f - 2f * (x * x + z * z));
+                return new Vector3(Degrees(pitch), Degrees(yaw), Degrees(roll));
+            }
+        }
+
+        private static float Degrees(float radians)
+        {
+            return (radians * 180f / MathF.PI + 360f) % 360f;
+        }
+
         private static Quaternion AngleAxis(float degrees, float axisX, float axisY, float axisZ)
         {
             var half = degrees * MathF.PI / 360f;

@@ -10,6 +10,6 @@ public class RotateTowardsCamera : MonoBehaviour
     void OnWillRenderObject()
     {
         transform.LookAt(Camera.main.transform);
-        transform.rotation = Quaternion.Euler(20, transform.rotation.y, transform.rotation.z);
+        transform.rotation = Quaternion.Euler(20, transform.rotation.eulerAngles.y, transform.rotation.eulerAngles.z);
     }
 }
