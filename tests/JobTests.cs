@@ -35,11 +35,12 @@ namespace Superstition.Tests
 
             Assert.Equal("0", village.DayText.text);
             Assert.Equal(30f, village.ManaSlider.value);
+            // Spawned within 3 of the house; the one sent for grain has walked one frame (0.1) since.
             foreach (var house in village.Houses)
             {
                 Assert.Equal(2, house.BuildingPeople.Count);
                 Assert.All(house.BuildingPeople, person => Assert.True(person.ConnectedToHouseId == house.Id
-                    && (person.transform.position - house.transform.position).magnitude <= 3f));
+                    && (person.transform.position - house.transform.position).magnitude <= 3.1f));
             }
             Assert.All(village.Houses[0].BuildingPeople, person => Assert.IsType<IdleState>(person.StateMachine.CurrentState));
             Assert.Equal(UnityEngine.Object.FindObjectsOfType<AIAgent>().Length, AgentManager.Instance.Agents.Count);
@@ -76,7 +77,9 @@ namespace Superstition.Tests
             Assert.True(field.IsFull);
 
             // House 0 has no wood and the trees grow until 30 s: its villagers stay idle, then one fetches.
+            // Fires are held off: one on the house would keep him waiting with the wood (job 6).
             Assert.Equal(0f, village.Houses[0].BuildingStats.Wood);
+            AffectorManager.Instance.PauseAffectors();
             Until(village, () => village.Houses[0].BuildingStats.Wood > 0.9f, 20f);
         }
 
