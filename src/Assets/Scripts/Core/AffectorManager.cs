@@ -43,9 +43,9 @@ namespace Superstition.Core
         {
             var affIndex = Random.Range(0, _affectorPrefabs.Length);
             var affectorPrefab = _affectorPrefabs[affIndex];
-            var prefab = Instantiate(affectorPrefab);
+            var affector = Instantiate(affectorPrefab);
 
-            switch (prefab.AffectorType)
+            switch (affector.AffectorType)
             {
                 case AffectorType.Fire:
                     var houses = Buildings.BuildingManager.Instance.GetInstances<Buildings.HouseBuilding>();
@@ -54,12 +54,12 @@ namespace Superstition.Core
                     {
                         var houseIndex = Random.Range(0, aliveHouses.Count);
                         var house = aliveHouses[houseIndex];
-                        prefab.PlaceAffector(house.transform.position);
-                        GameManager.Instance.GetProcessor<Processors.AffectorProcessor>().AddAffector(prefab);
+                        affector.PlaceAffector(house.transform.position);
+                        GameManager.Instance.GetProcessor<Processors.AffectorProcessor>().AddAffector(affector);
                     }
                     else
                     {
-                        Destroy(prefab.gameObject);
+                        Destroy(affector.gameObject);
                     }
                     break;
                 default:

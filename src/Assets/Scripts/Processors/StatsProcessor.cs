@@ -11,7 +11,7 @@ namespace Superstition.Processors
     public class StatsProcessor : IProcessor
     {
         private const float DAY_FOOD_REDUCTION = 0.5f;
-        private const float WOOD_FOOD_REDUCTION = 0.5f;
+        private const float DAY_WOOD_REDUCTION = 0.5f;
 
 
         public readonly IList<IAgentState> Agents = new List<IAgentState>();
@@ -43,16 +43,16 @@ namespace Superstition.Processors
                 var house = agent as HouseBuilding;
                 if (house != null)
                 {
-                    var foodReduceAmount = house.BuildingStats.ReduceFood(DAY_FOOD_REDUCTION * Time.fixedDeltaTime / CycleProcessor.DAY_CYCLE);
-                    var woodReduceAmount = house.BuildingStats.ReduceWood(WOOD_FOOD_REDUCTION * Time.fixedDeltaTime / CycleProcessor.DAY_CYCLE);
+                    var foodLeft = house.BuildingStats.ReduceFood(DAY_FOOD_REDUCTION * Time.fixedDeltaTime / CycleProcessor.DAY_CYCLE);
+                    var woodLeft = house.BuildingStats.ReduceWood(DAY_WOOD_REDUCTION * Time.fixedDeltaTime / CycleProcessor.DAY_CYCLE);
 
-                    var isHungry = foodReduceAmount <= 0;
+                    var isHungry = foodLeft <= 0;
                     foreach (var person in house.BuildingPeople)
                     {
                         person.IsHungry = isHungry;
                     }
                     
-                    var isSick = woodReduceAmount <= 0;
+                    var isSick = woodLeft <= 0;
                     foreach (var person in house.BuildingPeople)
                     {
                         person.IsSick = isSick;

@@ -63,10 +63,10 @@ namespace Superstition.AreaEffects
             var list = new List<AbstractGameAffector>();
             foreach (var collider in cols)
             {
-                var resource = collider.GetComponent<AbstractGameAffector>();
-                if (resource != null)
+                var affector = collider.GetComponent<AbstractGameAffector>();
+                if (affector != null)
                 {
-                    list.Add(resource);
+                    list.Add(affector);
                 }
             }
             return list;

@@ -25,19 +25,19 @@ namespace Superstition.Scripts.UI
             SetImageState(_sadImage, isSad);
         }
 
-        public void SetSick(bool isSad)
+        public void SetSick(bool isSick)
         {
-            SetImageState(_sickImage, isSad);
+            SetImageState(_sickImage, isSick);
         }
         
-        public void SetHungry(bool isSad)
+        public void SetHungry(bool isHungry)
         {
-            SetImageState(_hungryImage, isSad);
+            SetImageState(_hungryImage, isHungry);
         }
         
-        public void SetHappy(bool isSad)
+        public void SetHappy(bool isHappy)
         {
-            SetImageState(_happyImage, isSad);
+            SetImageState(_happyImage, isHappy);
         }
 
         private void SetImageState(Image image, bool isOn)

@@ -8,8 +8,8 @@ namespace Superstition.Buildings.BuildingStates
         private const float HOUSE_HUNGRY_RATE = 0.5f;
         private const float HOUSE_COLD_RATE = 0.5f;
         
-        private bool _sombodyFetchingFood = false;
-        private bool _sombodyFetchingWood = false;
+        private bool _somebodyFetchingFood = false;
+        private bool _somebodyFetchingWood = false;
         
         public void Enter(HouseBuilding owner)
         {
@@ -25,34 +25,34 @@ namespace Superstition.Buildings.BuildingStates
         {
             if (owner.BuildingStats.Food < HOUSE_HUNGRY_RATE)
             {
-                if (!_sombodyFetchingFood)
+                if (!_somebodyFetchingFood)
                 {
-                    _sombodyFetchingFood = true;
+                    _somebodyFetchingFood = true;
                     if (!MessageDispatcher.Instance.BroadcastMessage(owner, (byte)GameMessagesType.HouseHungry))
                     {
-                        _sombodyFetchingFood = false;
+                        _somebodyFetchingFood = false;
                     }
                 }
             }
             else
             {
-                _sombodyFetchingFood = false;
+                _somebodyFetchingFood = false;
             }
 
             if (owner.BuildingStats.Wood < HOUSE_COLD_RATE)
             {
-                if (!_sombodyFetchingWood)
+                if (!_somebodyFetchingWood)
                 {
-                    _sombodyFetchingWood = true;
+                    _somebodyFetchingWood = true;
                     if (!MessageDispatcher.Instance.BroadcastMessage(owner, (byte)GameMessagesType.HouseCold))
                     {
-                        _sombodyFetchingWood = false;
+                        _somebodyFetchingWood = false;
                     }
                 }
             }
             else
             {
-                _sombodyFetchingWood = false;
+                _somebodyFetchingWood = false;
             }
 
             if (owner.IsOnFire)
@@ -67,10 +67,10 @@ namespace Superstition.Buildings.BuildingStates
             switch (messageType)
             {
                 case GameMessagesType.PersonCannotFetchFood:
-                    _sombodyFetchingFood = false;
+                    _somebodyFetchingFood = false;
                     return true;
                 case GameMessagesType.PersonCannotFetchWood:
-                    _sombodyFetchingWood = false;
+                    _somebodyFetchingWood = false;
                     return true;
             }
             
