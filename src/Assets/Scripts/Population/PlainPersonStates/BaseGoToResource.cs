@@ -14,7 +14,7 @@ namespace Superstition.Population.PlainPersonStates {
     }
 
     private void ChooseClosestResource(PlainPerson owner) {
-      _target = BaseTypeManager<BaseResource, GameResourceManager>.Instance.GetClosestFilteredInstance<T>(
+      _target = GameResourceManager.Instance.GetClosestFilteredInstance<T>(
         owner.transform, (resource => resource.IsFull));
       if (_target == null) {
         SendCannotGoMessage(owner);

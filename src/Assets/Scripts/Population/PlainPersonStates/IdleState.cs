@@ -7,7 +7,7 @@ namespace Superstition.Population.PlainPersonStates {
   public class IdleState : IState<PlainPerson> {
     public void Enter(PlainPerson owner) {
       owner.IsIdle = true;
-      var house = BaseTypeManager<BaseBuilding, BuildingManager>.Instance.GetClosestFilteredInstance<HouseBuilding>(owner.transform,
+      var house = BuildingManager.Instance.GetClosestFilteredInstance<HouseBuilding>(owner.transform,
         building => (building.Id == owner.ConnectedToHouseId));
 
       owner.SetDestination(house.transform);

@@ -4,7 +4,7 @@ using Superstition.Core;
 namespace Superstition.Population.PlainPersonStates {
   public class WeekEndedState : IState<PlainPerson> {
     public void Enter(PlainPerson owner) {
-      var church = BaseTypeManager<Buildings.BaseBuilding, Buildings.BuildingManager>.Instance.GetClosestFilteredInstance<Buildings.ChurchBuilding>(owner.transform,
+      var church = Buildings.BuildingManager.Instance.GetClosestFilteredInstance<Buildings.ChurchBuilding>(owner.transform,
         null);
       EndOfWeekManager.Instance.PersonGoing(owner);
 
