@@ -50,12 +50,11 @@ namespace Superstition.Population.PlainPersonStates {
 
       _achievedGoal = true;
 
-      BaseResource go = null;
       Transform from = null;
-      go = targetObject.GetComponent<BaseResource>();
-      if (go != null) {
-        go.Reap();
-        from = go.transform;
+      var resource = targetObject.GetComponent<BaseResource>();
+      if (resource != null) {
+        resource.Reap();
+        from = resource.transform;
       }
 
       source.StateMachine.ChangeState(new GoBackToHouse(from));

@@ -62,11 +62,11 @@ namespace Superstition.Population.PlainPersonStates {
         var message = new Message {SenderId = owner.Id, ReceiverId = owner.ConnectedToHouseId};
         var grainField = _from.GetComponent<GrainField>();
         if (grainField != null) {
-          message.MessageType = (int)GameMessagesType.FoodReplenished;
+          message.MessageType = (byte)GameMessagesType.FoodReplenished;
         }
         var treeResource = _from.GetComponent<TreeResource>();
         if (treeResource != null) {
-          message.MessageType = (int) GameMessagesType.WoodReplenished;
+          message.MessageType = (byte)GameMessagesType.WoodReplenished;
         }
         MessageDispatcher.Instance.SendMessage(message);
       }

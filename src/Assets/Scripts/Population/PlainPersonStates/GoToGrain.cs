@@ -9,7 +9,7 @@ namespace Superstition.Population.PlainPersonStates {
       MessageDispatcher.Instance.SendMessage(new Message {
         SenderId = owner.Id,
         ReceiverId = owner.ConnectedToHouseId,
-        MessageType = (int)GameMessagesType.PersonCannotFetchFood
+        MessageType = (byte)GameMessagesType.PersonCannotFetchFood
       });
     }
   }

@@ -9,7 +9,7 @@ namespace Superstition.Population.PlainPersonStates {
       MessageDispatcher.Instance.SendMessage(new Message {
         SenderId = owner.Id,
         ReceiverId = owner.ConnectedToHouseId,
-        MessageType = (int)GameMessagesType.PersonCannotFetchWood
+        MessageType = (byte)GameMessagesType.PersonCannotFetchWood
       });
     }
   }
