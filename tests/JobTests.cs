@@ -11,7 +11,7 @@ using Xunit;
 
 namespace Superstition.Tests
 {
-    // One test a job of ../shared/JOBS.md, played on the example's village as the player plays it.
+    // One test a job of the game, played on the example's village as the player plays it.
     public class JobTests
     {
         private static void Until(Village village, Func<bool> condition, float seconds)
@@ -77,7 +77,7 @@ namespace Superstition.Tests
             Assert.True(field.IsFull);
 
             // House 0 has no wood and the trees grow until 30 s: its villagers stay idle, then one fetches.
-            // Fires are held off: one on the house would keep him waiting with the wood (job 6).
+            // Fires are held off: one on the house would keep him waiting with the wood.
             Assert.Equal(0f, village.Houses[0].BuildingStats.Wood);
             AffectorManager.Instance.PauseAffectors();
             Until(village, () => village.Houses[0].BuildingStats.Wood > 0.9f, 20f);
